@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Defense
 {
@@ -2873,7 +2872,7 @@ namespace Defense
                                 // The selection wraps at both ends: below 1 it goes to the last
                                 // available tower, above availableTowers to 1.
                                 if (player.currentTower < 1)
-                                    player.currentTower = player.availableTowers;
+                                    player.currentTower = (int)player.availableTowers;
 
                                 if (player.currentTower > player.availableTowers)
                                     player.currentTower = 1;

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using XNAGameCamera;
-using Microsoft.Xna.Framework.Net;
 using System.Xml.Serialization;
 
 namespace Defense

@@ -16,12 +16,12 @@ namespace Defense
         /// <summary>
         /// Tower types run 1 to 7, the same set initializeTower in Tower handles.
         /// </summary>
-        public int availableTowers = 7;
+        public float availableTowers = 7;
 
         /// <summary>
         /// Levels stop at 3; initializeTower has stats only for levels 1 to 3.
         /// </summary>
-        public int highestUpgrade = 3;
+        public float highestUpgrade = 3;
 
         public Microsoft.Xna.Framework.Graphics.Color selectColor = Microsoft.Xna.Framework.Graphics.Color.White;
 
