@@ -247,21 +247,29 @@ namespace Microsoft.Xna.Framework.Graphics
         public void SetValue(Texture value) { Value = value; }
     }
 
-    /// <summary>The effect's parameters, each made on first use by name.</summary>
-    public class EffectParameterCollection
+    /// <summary>An effect's parameters or techniques, each made on first use by name.</summary>
+    public class EffectNamedCollection<T>
     {
-        readonly Dictionary<string, EffectParameter> parameters = new Dictionary<string, EffectParameter>();
+        readonly Dictionary<string, T> items = new Dictionary<string, T>();
+        readonly Func<T> make;
 
-        public EffectParameter this[string name]
+        internal EffectNamedCollection(Func<T> make) { this.make = make; }
+
+        public T this[string name]
         {
             get
             {
-                EffectParameter parameter;
-                if (!parameters.TryGetValue(name, out parameter))
-                    parameters[name] = parameter = new EffectParameter();
-                return parameter;
+                T item;
+                if (!items.TryGetValue(name, out item))
+                    items[name] = item = make();
+                return item;
             }
         }
+    }
+
+    public class EffectParameterCollection : EffectNamedCollection<EffectParameter>
+    {
+        internal EffectParameterCollection() : base(() => new EffectParameter()) { }
     }
 
     public class EffectPass
@@ -283,21 +291,10 @@ namespace Microsoft.Xna.Framework.Graphics
         public EffectPassCollection Passes { get; private set; }
     }
 
-    /// <summary>The effect's techniques, each made on first use by name with one pass.</summary>
-    public class EffectTechniqueCollection
+    /// <summary>Techniques have one pass each.</summary>
+    public class EffectTechniqueCollection : EffectNamedCollection<EffectTechnique>
     {
-        readonly Dictionary<string, EffectTechnique> techniques = new Dictionary<string, EffectTechnique>();
-
-        public EffectTechnique this[string name]
-        {
-            get
-            {
-                EffectTechnique technique;
-                if (!techniques.TryGetValue(name, out technique))
-                    techniques[name] = technique = new EffectTechnique();
-                return technique;
-            }
-        }
+        internal EffectTechniqueCollection() : base(() => new EffectTechnique()) { }
     }
 
     public class Effect

@@ -23,7 +23,6 @@ namespace Microsoft.Xna.Framework
         }
 
         public static Vector2 operator *(Vector2 v, float s) { return new Vector2(v.X * s, v.Y * s); }
-        public static Vector2 operator -(Vector2 v) { return new Vector2(-v.X, -v.Y); }
     }
 
     public struct Vector3
@@ -34,7 +33,6 @@ namespace Microsoft.Xna.Framework
 
         public Vector3(float x, float y, float z) { X = x; Y = y; Z = z; }
 
-        public static Vector3 Zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 Up { get { return new Vector3(0, 1, 0); } }
 
         public float Length() { return (float)Math.Sqrt(X * X + Y * Y + Z * Z); }
@@ -64,7 +62,6 @@ namespace Microsoft.Xna.Framework
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
-        public static Vector3 operator *(Vector3 v, float s) { return new Vector3(v.X * s, v.Y * s, v.Z * s); }
     }
 
     public struct Vector4
