@@ -12,7 +12,7 @@ namespace Defense.Tests
             // Held past the edges the camera stops at X 270 and Z -850. Site (256, -637) is in
             // reach of the cursor (camera X - 30, 60, camera Z) from camera X 280.75 on (15 half-stick
             // frames back from 270), and then from Z -642.25 on (130 + 17 half-stick frames back from -850).
-            GameRun run = new GameRun(TowerTests.ToLevel4 + "60 LeftStick=0,1\n15 LeftStick=0,-0.5\n150 LeftStick=1,0\n130 LeftStick=-1,0\n17 LeftStick=-0.5,0\n" +
+            GameRun run = new GameRun(GameRun.ToLevel + "60 LeftStick=0,1\n15 LeftStick=0,-0.5\n150 LeftStick=1,0\n130 LeftStick=-1,0\n17 LeftStick=-0.5,0\n" +
                                       "X\n1\nA\n1\nX\n1\nA\n1\nX\n1\nA\n10\n");
             int start = TowerTests.LevelStart(run);
             Assert.Contains(Cursor, run.At(start));

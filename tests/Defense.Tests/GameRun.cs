@@ -23,6 +23,9 @@ namespace Defense.Tests
         /// <summary>From the intro panel to the main menu with its guard window passed.</summary>
         public const string ToMainMenu = ToIntro + "Start\n110\n";
 
+        /// <summary>From the main menu through Level Select to the level it starts (4 in the trial).</summary>
+        public const string ToLevel = ToMainMenu + "A\n30\nA\n";
+
         public GameRun(string script)
         {
             TextReader input = Console.In;

@@ -76,7 +76,7 @@ namespace Defense.Tests
         {
             // Level 4 starts at 295, Start pauses at 326 and Back aborts to the stats screen at 357.
             // The DPadRight 31 frames after the press shows the menu is live (B after the guard must not also quit).
-            const string ToStats = GameRun.ToMainMenu + "A\n30\nA\n30\nStart\n30\nBack\n";
+            const string ToStats = GameRun.ToLevel + "30\nStart\n30\nBack\n";
             foreach (var (key, wait, switchSound) in new[] { ("B", 5, false), ("B", 40, true), ("Space", 40, false) })
             {
                 GameRun run = new GameRun(ToStats + wait + "\n" + key + "\n30\nDPadRight\n");

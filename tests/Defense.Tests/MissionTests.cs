@@ -7,7 +7,6 @@ namespace Defense.Tests
     public class MissionTests
     {
         // Level Select opens on frame 264 and A starts the level on frame 295; Y then comes on frame 326.
-        const string ToLevel = GameRun.ToMainMenu + "A\n30\nA\n";
         const int Start = 295, Y = 326;
         const string Status = "\"Status:                                ";
 
@@ -20,7 +19,7 @@ namespace Defense.Tests
         public void LeadIn_YStartsTheWaves_OneEntryEvery120Frames_InTheLevelsOrder()
         {
             // A second Y (frame 576, between the fighter and the monocycle) neither restarts the alarm nor moves the spacing.
-            GameRun run = new GameRun(ToLevel + "30\nY\n249\nY\n200\n");
+            GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n249\nY\n200\n");
             Assert.Contains("\"PRESS 'Y' TO BEGIN ATTACK\"", run.At(Start));
             Assert.Equal(Y + 120, run.First(@"Models\Enemies\BuggyBody"));
             Assert.Contains(@"Models\Enemies\BuggyWheelsBack", run.At(Y + 120));
@@ -33,7 +32,7 @@ namespace Defense.Tests
             Assert.Contains(@"Models\Enemies\MonocycleWheel", run.At(Y + 360));
 
             // Untouched, the lead-in ends on the level's 1800th frame, which is also the first of the 120.
-            GameRun idle = new GameRun(ToLevel + "2000\n");
+            GameRun idle = new GameRun(GameRun.ToLevel + "2000\n");
             Assert.Equal(Start + 1799 + 119, idle.First(@"Models\Enemies\BuggyBody"));
             Assert.Equal(Start + 1799 + 120, idle.First(@"Sound\RedAlert"));
         }
@@ -43,7 +42,7 @@ namespace Defense.Tests
         {
             // The trial's level 4 without towers loses its health 4831 frames after Y;
             // the stats screen opens 350 frames later and A comes 30 frames after that.
-            GameRun run = new GameRun(ToLevel + "30\nY\n5210\nA\n10\n");
+            GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n5210\nA\n10\n");
             int lose = run.First(@"Music\LoseGame");
             Assert.Equal(Y + 4831, lose);
             // The last escape empties the bar one frame before the loss is noticed.
@@ -69,7 +68,7 @@ namespace Defense.Tests
             try
             {
                 // Level 1's list has 20 entries: the win comes with entry 19, 19 * 120 frames after Y.
-                GameRun run = new GameRun(ToLevel + "30\nY\n3030\nA\n10\n");
+                GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n3030\nA\n10\n");
                 int win = Y + 19 * 120;
                 Assert.Equal(win, run.First(@"Music\WinGame"));
                 Assert.Equal(1, Count(run, @"Music\WinGame"));

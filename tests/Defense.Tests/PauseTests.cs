@@ -10,7 +10,7 @@ namespace Defense.Tests
         {
             // Level 4 starts on frame 295; Start 305 is inside its guard; Y 326 skips the lead-in;
             // Start 347 pauses, 548 resumes, 558 is inside the guard again, 759 pauses, Back 761.
-            GameRun run = new GameRun(GameRun.ToMainMenu + "A\n30\nA\n9\nStart\n20\nY\n20\nStart\n200\nStart\n9\nStart\n200\nStart\n\nBack\n5\n");
+            GameRun run = new GameRun(GameRun.ToLevel + "9\nStart\n20\nY\n20\nStart\n200\nStart\n9\nStart\n200\nStart\n\nBack\n5\n");
             string[] paused = { @"Textures\BlackStrip", "\"GAME PAUSED\"", "\"(START) Continue...\"", "\"(BACK)  Main Menu...\"" };
 
             Assert.Equal(295, run.First(@"Models\Levels\level4"));

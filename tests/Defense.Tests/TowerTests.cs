@@ -6,7 +6,6 @@ namespace Defense.Tests
     public class TowerTests
     {
         // Level 4 (the trial's) starts on the frame of the last A: camera (326, 0, -642), cursor (296, 60, -642).
-        internal const string ToLevel4 = GameRun.ToMainMenu + "A\n30\nA\n";
         internal const string PowerUp = @"Sound\PowerUp", GunG = @"Textures\GunG", Cost200 = "\"200\"";
         const string LaserG = @"Textures\LaserG", StasisG = @"Textures\StasisG";
         const string GunBaseG = @"Models\Towers\GunBaseGreen", GunTopG = @"Models\Towers\GunTopGreen";
@@ -24,7 +23,7 @@ namespace Defense.Tests
         {
             // 27 frames of stick put the cursor at (255.5, -642), by site (256, -637); then on to
             // sites (311.5, -665.5), (324, -679.5) and (340, -744).
-            GameRun run = new GameRun(ToLevel4 + "27 LeftStick=0,1\n" +
+            GameRun run = new GameRun(GameRun.ToLevel + "27 LeftStick=0,1\n" +
                 "DPadLeft\n1\nDPadLeft\n1\nDPadRight\n1\nDPadRight\n1\nDPadUp\n1\nDPadDown\n1\nLeftShoulder\n1\nRightShoulder\n1\nA\n200\n" +
                 "16 LeftStick=1,-1\n21 LeftStick=0,-1\nDPadLeft\n1\nA\n9 LeftStick=1,-1\nA\n10 LeftStick=1,-1\n33 LeftStick=1,0\nA\n900\n");
             int start = LevelStart(run);
@@ -61,7 +60,7 @@ namespace Defense.Tests
         public void UpgradeAndSink_ARisenTowerUpgradesUpToTheLevelsHighest_BSinksItToAnEmptySite()
         {
             // The cursor ends at (255.5, -637.5), close enough to see the sunk site (y 51.5) too.
-            GameRun run = new GameRun(ToLevel4 + "3 LeftStick=-1,1\n24 LeftStick=0,1\nA\n40\nA\n1\nB\n40\nA\n500\nA\n1\nB\n100\n");
+            GameRun run = new GameRun(GameRun.ToLevel + "3 LeftStick=-1,1\n24 LeftStick=0,1\nA\n40\nA\n1\nB\n40\nA\n500\nA\n1\nB\n100\n");
             int start = LevelStart(run);
             int built = start + 28, upgraded = start + 112, sunk = start + 615;
 
@@ -93,7 +92,7 @@ namespace Defense.Tests
         {
             // Gun towers at (445, -437) and (467, -472) beside the first leg of the path, both
             // upgraded, which spends all 1000 credits; then Y brings the first wave.
-            GameRun run = new GameRun(ToLevel4 + "99 LeftStick=-1,-1\n38 LeftStick=-1,0\nA\n15 LeftStick=1,-1\n9 LeftStick=1,0\nA\n81\nA\n" +
+            GameRun run = new GameRun(GameRun.ToLevel + "99 LeftStick=-1,-1\n38 LeftStick=-1,0\nA\n15 LeftStick=1,-1\n9 LeftStick=1,0\nA\n81\nA\n" +
                                       "15 LeftStick=-1,1\n9 LeftStick=-1,0\nA\nY\n2000\n");
             int start = LevelStart(run);
             Assert.Equal(4, FramesWith(run, PowerUp, start + 1).Length);
