@@ -45,8 +45,8 @@ namespace Microsoft.Xna.Framework.Content
         {
             if (type == typeof(Texture2D)) return new Texture2D(name);
             if (type == typeof(TextureCube)) return new TextureCube(name);
-            if (type == typeof(SpriteFont)) return new SpriteFont(name);
-            if (type == typeof(Effect)) return new Effect(name);
+            if (type == typeof(SpriteFont)) return new SpriteFont();
+            if (type == typeof(Effect)) return new Effect();
             if (type == typeof(Model)) return new Model(name);
             if (type == typeof(SoundEffect)) return new SoundEffect(name);
             if (type == typeof(Song)) return new Song(name);

@@ -94,7 +94,7 @@ namespace Microsoft.Xna.Framework
 
         protected virtual void Initialize()
         {
-            foreach (GameComponent component in Components.ToArray())
+            foreach (GameComponent component in Components)
                 component.Initialize();
             LoadContent();
         }
@@ -105,13 +105,13 @@ namespace Microsoft.Xna.Framework
 
         protected virtual void Update(GameTime gameTime)
         {
-            foreach (GameComponent component in Components.ToArray())
+            foreach (GameComponent component in Components)
                 component.Update(gameTime);
         }
 
         protected virtual void Draw(GameTime gameTime)
         {
-            foreach (GameComponent component in Components.ToArray())
+            foreach (GameComponent component in Components)
             {
                 DrawableGameComponent drawable = component as DrawableGameComponent;
                 if (drawable != null && drawable.Visible)
@@ -147,8 +147,6 @@ namespace Microsoft.Xna.Framework
         /// <summary>Gives the device's viewport and back buffer the preferred size.</summary>
         public void ApplyChanges()
         {
-            if (GraphicsDevice == null)
-                GraphicsDevice = new GraphicsDevice();
             GraphicsDevice.Resize(PreferredBackBufferWidth, PreferredBackBufferHeight);
         }
     }

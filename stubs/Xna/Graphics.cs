@@ -179,7 +179,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class SpriteFont
     {
-        internal SpriteFont(string name) { }
+        internal SpriteFont() { }
     }
 
     public class SpriteBatch
@@ -299,7 +299,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class Effect
     {
-        internal Effect(string name)
+        internal Effect()
         {
             Parameters = new EffectParameterCollection();
             Techniques = new EffectTechniqueCollection();
@@ -322,7 +322,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class BasicEffect : Effect
     {
-        internal BasicEffect() : base(null) { DirectionalLight0 = new BasicDirectionalLight(); }
+        internal BasicEffect() { DirectionalLight0 = new BasicDirectionalLight(); }
 
         public Matrix World { get; set; }
         public Matrix View { get; set; }
