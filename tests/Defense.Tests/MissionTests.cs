@@ -40,11 +40,11 @@ namespace Defense.Tests
         [Fact]
         public void Losing_AtNoHealthTheMissionFails_AndAOnTheStatsScreenReplaysTheLevel()
         {
-            // The trial's level 4 without towers loses its health 4831 frames after Y;
+            // The trial's level 4 without towers loses its health 5000 frames after Y;
             // the stats screen opens 350 frames later and A comes 30 frames after that.
-            GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n5210\nA\n10\n");
+            GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n5379\nA\n10\n");
             int lose = run.First(@"Music\LoseGame");
-            Assert.Equal(Y + 4831, lose);
+            Assert.Equal(Y + 5000, lose);
             // The last escape empties the bar one frame before the loss is noticed.
             Assert.Contains(@"Textures\Health", run.At(lose - 2));
             Assert.DoesNotContain(@"Textures\Health", run.At(lose - 1));
@@ -61,32 +61,28 @@ namespace Defense.Tests
             Assert.Equal(-1, run.First(@"Speech\Level1VOX", stats));
         }
 
-        [Fact]
-        public void Winning_WhenTheWaveListEnds_StatsShowMissionComplete_AndAStartsTheNextLevel()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(5)]
+        [InlineData(6)]
+        [InlineData(7)]
+        [InlineData(8)]
+        [InlineData(9)]
+        public void Losing_EveryLevelLeftWithoutTowersIsLost_AndNeverWon(int level)
         {
             Guide.IsTrialMode = false;
             try
             {
-                // Level 1's list has 20 entries: the win comes with entry 19, 19 * 120 frames after Y.
-                GameRun run = new GameRun(GameRun.ToLevel + "30\nY\n3030\nA\n10\n");
-                int win = Y + 19 * 120;
-                Assert.Equal(win, run.First(@"Music\WinGame"));
-                Assert.Equal(1, Count(run, @"Music\WinGame"));
-                Assert.Equal(win, run.First(@"Textures\Complete"));
-
-                // The message grows to 2 (467 frames) and then fades out (255 frames).
-                int stats = win + 721;
-                Assert.Equal(stats, run.First(Status + "Mission Complete\""));
-                string[] screen = run.At(stats);
-                Assert.Contains("\"NEXT LEVEL\"", screen);
-                Assert.Contains("\"Game Time:                      0 minutes\"", screen);
-                Assert.Contains("\"Towers Built:                   0\"", screen);
-                Assert.Contains("\"Enemies Destroyed:    3\"", screen);
-                Assert.Contains("\"Credits:                               550\"", screen);
-
-                int next = Y + 3031;
-                Assert.Equal(next, run.First(@"Models\Levels\level2"));
-                Assert.Equal(next, run.First(@"Speech\Level2VOX"));
+                // Level 4, the trial's, is lost above. Level select opens on level 1; each step right
+                // takes two frames. The escapes empty the health before the list runs out, however
+                // slow the level's enemies are.
+                string steps = string.Concat(Enumerable.Repeat("DPadRight\n1\n", level - 1));
+                GameRun run = new GameRun(GameRun.ToMainMenu + "A\n" + steps + "30\nA\n30\nY\n8500\n");
+                Assert.True(run.First(@"Models\Levels\level" + level) > 0);
+                Assert.True(run.First(@"Music\LoseGame") > 0);
+                Assert.Equal(-1, run.First(@"Music\WinGame"));
             }
             finally
             {
@@ -95,18 +91,50 @@ namespace Defense.Tests
         }
 
         [Fact]
+        public void Winning_TheTrialsLevel4HeldByTwoUpgradedGuns_StatsShowMissionComplete_AndAStartsTheNextLevel()
+        {
+            // Guns at sites (474, -637) and (497, -663), built on frames 415 and 519 and raised to
+            // level 2 on frames 501 and 605, spend the 1000 credits; Y comes on frame 606.
+            GameRun run = new GameRun(GameRun.ToLevel + "3 LeftStick=-1,-1\n116 LeftStick=0,-1\nA\n85\nA\n15 LeftStick=1,-1\n2 LeftStick=1,0\nA\n85\nA\n" +
+                                      "Y\n8910\nA\n10\n");
+            Assert.Equal(new[] { 415, 501, 519, 605 }, run.Frames.Where(f => f.Key > Start && f.Key < 700 && f.Value.Contains(TowerTests.PowerUp)).Select(f => f.Key));
+
+            // Level 4's list has 69 entries: the win comes with entry 68, 68 * 120 frames after Y,
+            // and the health lasts until then.
+            int win = 606 + 68 * 120;
+            Assert.Equal(win, run.First(@"Music\WinGame"));
+            Assert.Equal(1, Count(run, @"Music\WinGame"));
+            Assert.Equal(win, run.First(@"Textures\Complete"));
+            Assert.Equal(-1, run.First(@"Music\LoseGame"));
+            Assert.Contains(@"Textures\Health", run.At(win));
+
+            // The message grows to 2 (467 frames) and then fades out (255 frames).
+            int stats = win + 721;
+            Assert.Equal(stats, run.First(Status + "Mission Complete\""));
+            string[] screen = run.At(stats);
+            Assert.Contains("\"NEXT LEVEL\"", screen);
+            Assert.Contains("\"Towers Built:                   2\"", screen);
+            Assert.Contains("\"Enemies Destroyed:    28\"", screen);
+            Assert.Contains("\"Credits:                               615\"", screen);
+
+            Assert.Equal(stats + 30, run.First(@"Models\Levels\level5"));
+        }
+
+        [Fact]
         public void Ending_CompletingLevel8_PlaysTheOutro_ThenReturnsToTheMainMenuAtLevel1()
         {
             Guide.IsTrialMode = false;
             try
             {
-                // Seven steps right take frames 265-278; level 8 starts on frame 309 and Y is frame 340.
-                // Its 24 entries end 23 * 120 frames after Y, stats open 721 frames later, A 30 after that.
+                // Seven steps right take frames 265-278 and level 8 starts on frame 309. A gun at site
+                // (451.4, -751.2) is raised to level 3 and one at (451.8, -737.2) to level 2; Y is frame 730.
+                // Its 92 entries end 91 * 120 frames after Y, stats open 721 frames later, A 30 after that.
                 // A Start press 100 frames into the outro does not cut it short.
                 string steps = string.Concat(Enumerable.Repeat("DPadRight\n1\n", 7));
-                GameRun run = new GameRun(GameRun.ToMainMenu + "A\n" + steps + "30\nA\n30\nY\n3510\nA\n100\nStart\n3130\nA\n10\n");
-                Assert.Equal(340 + 23 * 120, run.First(@"Music\WinGame"));
-                int a = 340 + 2760 + 721 + 30;
+                string defence = "45 LeftStick=-1,-1\n20 LeftStick=0,-1\nA\n85\nA\n170\nA\n10 LeftStick=-1,0\nA\n85\nA\n";
+                GameRun run = new GameRun(GameRun.ToMainMenu + "A\n" + steps + "30\nA\n" + defence + "Y\n11670\nA\n100\nStart\n3130\nA\n10\n");
+                Assert.Equal(730 + 91 * 120, run.First(@"Music\WinGame"));
+                int a = 730 + 91 * 120 + 721 + 30;
                 Assert.Contains("\"NEXT LEVEL\"", run.At(a - 1));
 
                 Assert.Equal(a + 1, run.First(@"Video\Outro"));

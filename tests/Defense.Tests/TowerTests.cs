@@ -88,12 +88,12 @@ namespace Defense.Tests
         }
 
         [Fact]
-        public void Fight_TowersFireOnlyAtEnemies_AKilledBuggyExplodesAndPays20()
+        public void Fight_TowersFireOnlyAtEnemies_AKilledMonocycleExplodesAndPays25()
         {
             // Gun towers at (445, -437) and (467, -472) beside the first leg of the path, both
             // upgraded, which spends all 1000 credits; then Y brings the first wave.
             GameRun run = new GameRun(GameRun.ToLevel + "99 LeftStick=-1,-1\n38 LeftStick=-1,0\nA\n15 LeftStick=1,-1\n9 LeftStick=1,0\nA\n81\nA\n" +
-                                      "15 LeftStick=-1,1\n9 LeftStick=-1,0\nA\nY\n2000\n");
+                                      "15 LeftStick=-1,1\n9 LeftStick=-1,0\nA\nY\n2300\n");
             int start = LevelStart(run);
             Assert.Equal(4, FramesWith(run, PowerUp, start + 1).Length);
             int buggy = run.First(@"Models\Enemies\BuggyBody");
@@ -107,8 +107,8 @@ namespace Defense.Tests
             Assert.True(kill > shot);
             Assert.Contains("\" 0\"", run.At(kill - 1));
             string[] boom = run.At(kill);
-            Assert.Contains("\" 20\"", boom);
-            Assert.Equal(new[] { @"Models\Particles\ExpParticle", @"Models\Particles\Wheel", @"Models\Particles\Axle" },
+            Assert.Contains("\" 25\"", boom);
+            Assert.Equal(new[] { @"Models\Particles\ExpParticle", @"Models\Particles\Wheel", @"Models\Particles\MonoStrip", @"Models\Particles\Axle" },
                          boom.Where(item => item.StartsWith(@"Models\Particles\")));
         }
     }
