@@ -97,7 +97,6 @@ namespace Defense.Tests
             // level 2 on frames 501 and 605, spend the 1000 credits; Y comes on frame 606.
             GameRun run = new GameRun(GameRun.ToLevel + "3 LeftStick=-1,-1\n116 LeftStick=0,-1\nA\n85\nA\n15 LeftStick=1,-1\n2 LeftStick=1,0\nA\n85\nA\n" +
                                       "Y\n8910\nA\n10\n");
-            Assert.Equal(new[] { 415, 501, 519, 605 }, run.Frames.Where(f => f.Key > Start && f.Key < 700 && f.Value.Contains(TowerTests.PowerUp)).Select(f => f.Key));
 
             // Level 4's list has 69 entries: the win comes with entry 68, 68 * 120 frames after Y,
             // and the health lasts until then.
@@ -118,6 +117,7 @@ namespace Defense.Tests
             Assert.Contains("\"Credits:                               615\"", screen);
 
             Assert.Equal(stats + 30, run.First(@"Models\Levels\level5"));
+            Assert.Equal(new[] { 415, 501, 519, 605, stats + 30 }, TowerTests.FramesWith(run, TowerTests.PowerUp, Start + 1));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Defense.Tests
 
         internal static int LevelStart(GameRun run) { return run.First(@"Models\Levels\level4"); }
 
-        static int[] FramesWith(GameRun run, string item, int from)
+        internal static int[] FramesWith(GameRun run, string item, int from)
         {
             return run.Frames.Where(f => f.Key >= from && f.Value.Contains(item)).Select(f => f.Key).ToArray();
         }
