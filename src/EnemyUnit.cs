@@ -47,7 +47,7 @@ namespace Defense
             if (type == 1) 
             { 
                 speed = 0.30f; 
-                normalSpeed = 0.25f; 
+                normalSpeed = 0.30f; 
                 stasisSpeed = 0.15f;
                 health = 100;
                 shield = 0;
@@ -57,7 +57,7 @@ namespace Defense
             if (type == 2) 
             { 
                 speed = 0.25f; 
-                normalSpeed = 0.3f;
+                normalSpeed = 0.25f;
                 stasisSpeed = 0.2f;
                 health = 100;
                 shield = 50;

@@ -68,11 +68,12 @@ namespace Defense
                      initializeMenu();
 
                      endGameTimer = 0;
+                     videoPlayer.Pause();
                      GameState = "Menu";
                  }
-
-                 // Play is issued every frame while this state holds.
-                 videoPlayer.Play(outro);
+                 else
+                     // Play is issued every frame of the ending but its last, which pauses it.
+                     videoPlayer.Play(outro);
             }
             #region Logo
 
@@ -2145,9 +2146,8 @@ namespace Defense
 
                             GameState = "Stats";
 
-                            // Rumble is cleared on pad one here, whereas the loss and pause paths
-                            // clear it on the controlling pad.
-                            GamePad.SetVibration(PlayerIndex.One, 0.0f, 0.0f);
+                            // Rumble is cleared on the controlling pad, as on the loss and pause paths.
+                            GamePad.SetVibration(ControllingPlayer, 0.0f, 0.0f);
                         }
                     }
                     

@@ -208,8 +208,9 @@ namespace Defense
             enemyUnit = new EnemyUnit();
             enemyUnit.type = type;
             // UnitNumber is random in 1..49999 and never 0, because towers use 0 to mean no
-            // target. Two live units can still share a number.
-            enemyUnit.UnitNumber = randomizer.Next(1, 50000);
+            // target. It is drawn again while a live unit holds it.
+            do enemyUnit.UnitNumber = randomizer.Next(1, 50000);
+            while (myEnemyUnitList.Exists(unit => unit.UnitNumber == enemyUnit.UnitNumber));
 
             enemyUnit.initializeEnemy();
             // Units always start on waypoint1; their currentWaypoint is expected to be set by
@@ -308,15 +309,15 @@ namespace Defense
                     thisUnit.thumpDistance++;
                     // After 500 frames of flight the thumped unit is removed. This counts as
                     // destroyed but grants no credits and plays no explosion.
-                    if (thisUnit.thumpDistance > 500)
+                    if (thisUnit.thumpDistance > 500 && !myEnemyUnitDeleteList.Contains(thisUnit))
                     {
                         myEnemyUnitDeleteList.Add(thisUnit);
                     }
                 }
 
-                // This is checked after movement, so a unit that escapes and dies in the same
-                // frame is added to the delete list twice.
-                if (thisUnit.health <= 0)
+                // This is checked after movement; a unit that escaped or ended its thump flight
+                // this frame is already queued, so it is neither paid for nor queued again.
+                if (thisUnit.health <= 0 && !myEnemyUnitDeleteList.Contains(thisUnit))
                 {
                     foreach (Tower thisTower in myTowerList)
                         if (thisUnit.UnitNumber == thisTower.TargetNumber)

@@ -362,8 +362,8 @@ namespace Defense
             myExplodeDeleteList.Clear();
         }
         /// <summary>
-        /// Jitters the camera on the ground plane while duration lasts. screenShake.position.Y
-        /// stores the camera's Z, not its height.
+        /// Jitters the camera on the ground plane while duration lasts. screenShake.position holds
+        /// the offset given to the camera; its Y is the offset on the camera's Z, not its height.
         /// </summary>
         public void updateScreenShake()
         {
@@ -371,14 +371,14 @@ namespace Defense
             // set duration and isActive.
             if (screenShake.duration <= 0)
                 screenShake.isActive = false;
+            // Last frame's offset is taken off first, so the jitter does not add up and the
+            // camera is back on its own spot once the shake ends.
+            fpsCam.cameraPosition.X -= screenShake.position.X;
+            fpsCam.cameraPosition.Z -= screenShake.position.Y;
+            screenShake.position = Vector2.Zero;
             if (screenShake.duration > 0 && screenShake.isActive == true)
             {
                 screenShake.duration--;
-                // The offset starts from the camera's current spot, which still includes last
-                // frame's offset, so the jitter adds up from frame to frame.
-                screenShake.position.X = fpsCam.cameraPosition.X;
-                screenShake.position.Y = fpsCam.cameraPosition.Z;
-
 
                 // Next(1, 3) returns only 1 or 2, so the two checks below cover every case and
                 // each axis moves every frame.
@@ -407,8 +407,8 @@ namespace Defense
                     screenShake.position.Y -= distanceY;
                 }
 
-                fpsCam.cameraPosition.X = screenShake.position.X;
-                fpsCam.cameraPosition.Z = screenShake.position.Y;
+                fpsCam.cameraPosition.X += screenShake.position.X;
+                fpsCam.cameraPosition.Z += screenShake.position.Y;
             }
         }
     }
