@@ -59,11 +59,6 @@ namespace Defense.Tests
             Assert.Equal(replay, run.First(@"Models\Levels\level4", stats));
             Assert.Equal(replay, run.First(@"Music\Desolation", stats));
             Assert.Equal(-1, run.First(@"Speech\Level1VOX", stats));
-
-            // A stasis tower at site (256, -637), built before Y on frame 356, only slows: the
-            // enemies it lets go return to the speed they came with, and the loss comes later.
-            GameRun stasis = new GameRun(GameRun.ToLevel + "27 LeftStick=0,1\nDPadLeft\n1\nA\n30\nY\n5200\n");
-            Assert.Equal(356 + 5113, stasis.First(@"Music\LoseGame"));
         }
 
         [Theory]

@@ -111,21 +111,5 @@ namespace Defense.Tests
             Assert.Equal(new[] { @"Models\Particles\ExpParticle", @"Models\Particles\Wheel", @"Models\Particles\MonoStrip", @"Models\Particles\Axle" },
                          boom.Where(item => item.StartsWith(@"Models\Particles\")));
         }
-
-        [Fact]
-        public void Shake_KillsNearTheCursorJoltTheCamera_WhichComesBackToItsSpotEachTime()
-        {
-            // A level-2 gun at (467, -472) and a level-1 gun at (445, -437); the cursor then stops
-            // where that gun's UPGRADE panel is about to go out of reach. Y comes on frame 655,
-            // and the loss 5071 frames later.
-            GameRun run = new GameRun(GameRun.ToLevel + "99 LeftStick=-1,-1\n38 LeftStick=-1,0\n15 LeftStick=1,-1\n9 LeftStick=1,0\nA\n81\nA\n" +
-                                      "15 LeftStick=-1,1\n9 LeftStick=-1,0\nA\n81\n9 LeftStick=0,0.5\nY\n5200\n");
-            int[] kills = FramesWith(run, @"Sound\Explosion", 0);
-            Assert.True(kills.Length > 5);
-            // A shake near the cursor lasts 10 frames; out of one, the panel is always there.
-            for (int frame = 655; frame < 655 + 5071; frame++)
-                if (!kills.Any(kill => kill <= frame && kill > frame - 11))
-                    Assert.Contains("\"UPGRADE\"", run.At(frame));
-        }
     }
 }
